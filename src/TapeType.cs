@@ -1,0 +1,8 @@
+/// <summary>
+/// USER is the first member and therefore the default value.
+/// </summary>
+public enum TapeType
+{
+	USER,
+	GOAL,
+}
