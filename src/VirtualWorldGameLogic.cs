@@ -52,9 +52,8 @@ public static void DropCoconuts() {
 	// makes int.Parse throw before the list is cleared.
 	foreach(var c in (Session.current.GetUserVariable("CoconutsCollected") ?? string.Empty).Split(new char[]{' '}, System.StringSplitOptions.RemoveEmptyEntries))
 		VirtualWorldGameLogic.AssertCoconut(int.Parse(c));
-	// Clearing afterwards means a later CollectCoconut starts from string.Empty, not " ", so the
-	// first index has no leading space.
-	Session.current.SetUserVariable("CoconutsCollected", string.Empty);
+	// Cleared to " ", so a later CollectCoconut keeps the leading space CarryingCoconut relies on.
+	Session.current.SetUserVariable("CoconutsCollected", " ");
 }
 public static void AssertCoconut( int CoconutIndex ) {
 	Session.current.SendAchievements( new AchievementRef( "RVW-PALM-1-COCONUT-" + CoconutIndex ) );
