@@ -18,10 +18,11 @@ static class Host
 		RobotInfo.current = null;
 		BinderData.EmulatorState = TEmulatorState.stopped;
 		Console.SetOut(output);
+		output.GetStringBuilder().Clear();
 		Scenes.Register();
-		Player.Load(scene);
-		Player.Frame();
-		return Do(commands);
+		Load(scene);
+		Do(commands);
+		return output.ToString();
 	}
 
 	// The level as a guest plays it: PLAY, then Space past the intro.
@@ -31,12 +32,18 @@ static class Host
 		return Do(commands);
 	}
 
+	public static void Load(string scene)
+	{
+		Player.Load(scene);
+		Player.Frame();
+	}
+
 	public static string Do(params string[] commands)
 	{
-		output.GetStringBuilder().Clear();
+		int start = output.GetStringBuilder().Length;
 		foreach (var command in commands)
 			Player.Command(command, Scenes.Emulator);
-		return output.ToString();
+		return output.ToString().Substring(start);
 	}
 
 	public static Control Find(string label) { return Player.screen.FirstOrDefault(c => c.Named(label)); }
