@@ -203,16 +203,16 @@ public class GameUI : MonoBehaviour
 		if (WASDSpeed <= 0)
 		{
 			img = SignalBars0;
-		} else if (WASDSpeed <= .2)
+		} else if (WASDSpeed <= .2f)
 		{
 			img = SignalBars1;
-		} else if (WASDSpeed <= .4)
+		} else if (WASDSpeed <= .4f)
 		{
 			img = SignalBars2;
-		} else if (WASDSpeed <= .6 )
+		} else if (WASDSpeed <= .6f )
 		{
 			img = SignalBars3;
-		} else if (WASDSpeed <= .8)
+		} else if (WASDSpeed <= .8f)
 		{
 			img = SignalBars4;
 		} else
