@@ -28,8 +28,7 @@ static class Host
 	// The level as a guest plays it: PLAY, then Space past the intro.
 	public static string Level(params string[] commands)
 	{
-		Start("Main", "click PLAY", "key Space");
-		return Do(commands);
+		return Start("Main", new[] { "click PLAY", "key Space", "wait 0.1" }.Concat(commands).ToArray());
 	}
 
 	public static void Load(string scene)

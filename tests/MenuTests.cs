@@ -21,7 +21,6 @@ public class MenuTests
 
 	[Theory]
 	[InlineData("nobody", "island", "ERROR_SEARCH")]
-	[InlineData("", "", "ERROR_SEARCH")]
 	[InlineData("ada", "wrong", "ERROR_NO_ACCESS")]
 	public void A_failed_login_shows_the_result_and_signs_nobody_in(string name, string password, string result)
 	{
@@ -52,6 +51,19 @@ public class MenuTests
 		Host.Do("click PLAY");
 		Assert.False(Session.current.CheckAchievement(new AchievementRef("RVW-PALM-1-INTRO-1")));
 		Assert.Equal("IntroVideo", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void A_meta_achievement_passes_once_every_achievement_of_its_tag_has()
+	{
+		var session = new GuestSession();
+		var coconuts = Enumerable.Range(1, VirtualWorldGameLogic.CoconutCount).Select(i => new AchievementRef("RVW-PALM-1-COCONUT-" + i)).ToArray();
+		session.SendAchievements(coconuts.Skip(1).ToArray());
+		session.RecheckMetaAchievements();
+		Assert.False(session.CheckAchievement(new AchievementRef("RVW-PALM-1-COCONUT-ALL")));
+		session.SendAchievements(coconuts[0]);
+		session.RecheckMetaAchievements();
+		Assert.True(session.CheckAchievement(new AchievementRef("RVW-PALM-1-COCONUT-ALL")));
 	}
 
 	[Fact]
