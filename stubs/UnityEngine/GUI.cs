@@ -32,7 +32,7 @@ namespace UnityEngine
 
 	public enum EventType { MouseDown, MouseUp, KeyDown, Repaint }
 
-	public enum KeyCode { None, Space, Return, Escape }
+	public enum KeyCode { None, Space }
 
 	public class Event
 	{
