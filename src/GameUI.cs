@@ -262,7 +262,7 @@ public class GameUI : MonoBehaviour
 						bIsDashboardOpen = false; //Close dashboard when clicking on a new random starting point
 						challengemanager.RestartChallenge();
 					} else
-						return;
+						break;
 				} 
 			}
 		}

@@ -118,7 +118,8 @@ public class LevelTests
 		Assert.False(Host.Shows("MapUI_SP"));
 		// Refused while the gripper holds a barrel.
 		var dock = spots[1].rect.Value.center;
-		Host.Do("click DasboardButtonStyle", "enter Gripper Barrel_Item1", "click " + dock.x + " " + dock.y);
+		var refused = Host.Do("click DasboardButtonStyle", "enter Gripper Barrel_Item1", "click " + dock.x + " " + dock.y);
+		Assert.DoesNotContain("GUI Error", refused);
 		Assert.Contains(Player.screen, c => c.image == "FuelBarrelHoldingError");
 		Assert.Equal(0, RobotAt().x);
 		Host.Do("click GripperButtonStyle", "click DasboardButtonStyle", "click " + dock.x + " " + dock.y, "wait 0.1");

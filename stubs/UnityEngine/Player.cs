@@ -61,10 +61,15 @@ namespace UnityEngine
 			}
 			Event.current = new Event { type = type, keyCode = key, mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y) };
 			screen.Clear();
-			GUI.offsets.Clear();
-			GUI.offset = new Vector2();
 			foreach (var b in Live().Where(b => b.enabled))
+			{
 				Send(b, "OnGUI");
+				// As the engine does, each script's groups and areas must be balanced within its OnGUI.
+				if (GUI.offsets.Count > 0)
+					Debug.Log("GUI Error: " + b.GetType().Name + " begins more groups than it ends");
+				GUI.offsets.Clear();
+				GUI.offset = new Vector2();
+			}
 			foreach (var o in destroying.ToList())
 				Remove(o);
 			destroying.Clear();
