@@ -150,7 +150,7 @@ public static class Enumerable2
 	{
 		using (var iter1 = seq1.GetEnumerator())
 		using (var iter2 = seq2.GetEnumerator())
-		    while (iter1.MoveNext() | iter2.MoveNext())
+		    while (iter1.MoveNext() && iter2.MoveNext())
 				yield return resultSelector(iter1.Current, iter2.Current);			
 	}
 	

@@ -15,6 +15,7 @@ public class LibraryTests
 		Assert.Equal(2, new[] { 5, 2, 7 }.MaxIndex());
 		Assert.Equal(new[] { 4, 6 }, new[] { 1, 2 }.Zip(new[] { 3, 4 }, Operators.Sum));
 		Assert.Equal(11, new[] { 1, 2 }.InnerProduct(new[] { 3, 4 }));
+		Assert.Equal(11, new[] { 1, 2, 5 }.InnerProduct(new[] { 3, 4 }));
 		Assert.Equal(11.0, new[] { 1.0, 2.0 }.InnerProduct(new[] { 3.0, 4.0 }));
 		Assert.Equal(new[] { 1, 2, 4 }, new[] { 1 }.Expand(n => n < 4 ? new[] { n * 2 } : new int[0]));
 		Assert.Equal(new[] { 1, 2, 3, 4 }, new SortedSet<int>(new[] { 3, 1, 4, 2 }.Shuffle()));
