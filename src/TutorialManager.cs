@@ -37,7 +37,7 @@ public class TutorialManager : MonoBehaviour
         }
     }
     public void closeTutorial() {
-      
+      if(MovieToShow is MovieTexture) ((MovieTexture)MovieToShow).Stop();
       CurrentTutorial = null;
     }
     void DrawTutorialWindow(int ind) {
@@ -78,6 +78,7 @@ public class TutorialManager : MonoBehaviour
     }
 
     void UpdateData() {
+          if(MovieToShow is MovieTexture) ((MovieTexture)MovieToShow).Stop();
           TextToShow=CurrentTutorial.Content[ContentIndex].Text;
           MovieToShow=CurrentTutorial.Content[ContentIndex].GetTheData() as Texture;
           if(MovieToShow is MovieTexture)
