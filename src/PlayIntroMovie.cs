@@ -20,6 +20,7 @@ public class PlayIntroMovie : MonoBehaviour {
         {
             Session.current.SendAchievements(new AchievementRef("RVW-PALM-1-INTRO-1"));
             Application.LoadLevel("PalmIsland2.0");
+            enabled=false;
         }
     } 
 
@@ -30,6 +31,7 @@ public class PlayIntroMovie : MonoBehaviour {
             Session.current.SendAchievements(new AchievementRef("RVW-PALM-1-INTRO-1"));
             GetComponent<AudioSource>().Stop();
             Application.LoadLevel("PalmIsland2.0");
+            enabled=false;
         }
     }
 }
