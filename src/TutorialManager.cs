@@ -37,6 +37,7 @@ public class TutorialManager : MonoBehaviour
         }
     }
     public void closeTutorial() {
+      
       if(MovieToShow is MovieTexture) ((MovieTexture)MovieToShow).Stop();
       CurrentTutorial = null;
     }
