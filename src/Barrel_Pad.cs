@@ -37,7 +37,6 @@ public class Barrel_Pad : RobotCollisionBehaviour
 		occupant = barrel;
 		occupant.tag = "Abandoned";
 		occupant.rigidbody.constraints = RigidbodyConstraints.FreezePosition |
-										 RigidbodyConstraints.FreezeRotation |
 										 RigidbodyConstraints.FreezeRotation;
 		occupant.GetComponent<HeldObject>().owner = transform;
 	}
