@@ -359,7 +359,7 @@ public class GameUI : MonoBehaviour
 	{
 		// With the blinker off this is always true; otherwise it is true for the first half of
 		// each second.
-		return !blnBlinkerOn || (((Time.time % 1) < 0.5f));
+		return !blnBlinkerOn || (Time.time % 1) < 0.5f;
 	}
 	
 	private void ToggleBlinker(bool turnOn)

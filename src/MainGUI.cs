@@ -138,7 +138,7 @@ public class MainGUI : MonoBehaviour
                 blnShowStoryVideo = false;
                 blnShowOptions = false;
                 resetGlobals();
-                if (!(Session.current.CheckAchievement(new AchievementRef("RVW-PALM-1-INTRO-1"))) && VirtualWorldGlobalVars._ShowIntroVideo)
+                if (!Session.current.CheckAchievement(new AchievementRef("RVW-PALM-1-INTRO-1")) && VirtualWorldGlobalVars._ShowIntroVideo)
                     Application.LoadLevel("IntroVideo");
                 else
                     Application.LoadLevel("PalmIsland2.0");
