@@ -292,7 +292,6 @@ public class MainGUI : MonoBehaviour
         //BEGIN PART LIST
         GUILayout.BeginVertical(AchievementwindowStyle);
         System.Text.StringBuilder partList = new System.Text.StringBuilder();
-        partList.Length = 0;
         partList.Append("Length: " +(info.bounds.size.z*100).ToString("F0") + " cm\n");
         partList.Append("Width: " + (info.bounds.size.x * 100).ToString("F0") + " cm\n");
         foreach(var w in info.wheels)

@@ -25,9 +25,6 @@ public class TutorialContent
 		// Any FileType other than the two handled ones yields null.
 		return null;
 	}
-	
-	static Dictionary<string, int> _LoopCounter;
-	
 }
 [Serializable]
 public class Tutorial : NamedEntity
