@@ -41,7 +41,7 @@ public class TutorialManager : MonoBehaviour
       if(MovieToShow is MovieTexture) ((MovieTexture)MovieToShow).Stop();
       CurrentTutorial = null;
     }
-    void DrawTutorialWindow(int ind) {
+    void DrawTutorialWindow(int windowID) {
         if (GUI.Button(CloseButtonRect, "", CloseButton)) {
           closeTutorial();
           return;

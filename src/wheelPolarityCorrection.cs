@@ -16,9 +16,9 @@ public class wheelPolarityCorrection : MonoBehaviour {
             {
                 // The first axis of every "MixRight" mapping gets scale -1, inverting that input
                 // for all driver controls.
-                foreach(InputMapping thedrivercontrols in RobotInfo.current.levelsettings.driverControls)
-                    if (thedrivercontrols.axes[0].ToString() == "MixRight")
-                        thedrivercontrols.axes[0].scale = -1f;
+                foreach(InputMapping mapping in RobotInfo.current.levelsettings.driverControls)
+                    if (mapping.axes[0].ToString() == "MixRight")
+                        mapping.axes[0].scale = -1f;
 
                 // Needs a HingeJoint on this object; the inspector integers become the joint axis.
                 hingeJoint.axis = new Vector3(xValue, yValue, zValue);
